@@ -33,6 +33,18 @@ public class BasicSlime : MonoBehaviour {
 	private float 				stallTimerLimit;
 	private bool				hitBallLast;
 
+	void Start() {
+		judge = FindObjectOfType<Judge> ();
+		maxStamina = 100;
+		stamina = maxStamina;
+		stallTimerLimit = judge.stallTimerSeconds * 60;	//counted in frames, at 60 a second
+		if (isLeftSide) {
+			positionLimits = new Vector2 (-8, 0);
+		} else {
+			positionLimits = new Vector2 (0, 8);
+		}
+	}
+
 	void Update() {
 
 		// While controls are locked between points, input, stall, jump and stamina updates pause;
@@ -120,6 +132,10 @@ public class BasicSlime : MonoBehaviour {
 			keyboardHorizontalAxis = (int)Input.GetAxisRaw ("P2KBHorizontal");
 			keyboardVerticalAxis = (int)Input.GetAxisRaw ("P2KBVertical");
 			abilityButton = (int)Input.GetAxisRaw ("P2KBSuper");
+		}
+
+		if (abilityButton > 0 && specialAbility != null) {
+			((SpecialAbility)specialAbility).UseAbility ();
 		}
 
 		// Moving left sets x, otherwise x is zeroed. Right is checked last, so holding both

@@ -53,6 +53,8 @@ public class Judge : MonoBehaviour {
 		ball = FindObjectOfType<Ball>();
 		resetBallOnLeft = true;
 		SortLeftAndRightSlimes (slimes);
+		FindObjectOfType<LeftScoreDisplay> ().SetColor (leftSlime.GetComponent<SpriteRenderer> ().color);
+		FindObjectOfType<RightScoreDisplay> ().SetColor (rightSlime.GetComponent<SpriteRenderer> ().color);
 		scoreTimer = -1; // this is so that I can check scoreTimer <= 0 in the handleScoring() method without needing a boolean
 		ResetSlimes();
 	}

@@ -1,5 +1,7 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in keeps one scene at a time, so the tests take turns.
@@ -9,6 +11,9 @@ using Xunit;
 /// Starts the example's session as a player would and reads back what the scene holds.
 /// </summary>
 static class Play {
+
+	public const string Left = "BasicSlime(Clone)";
+	public const string Right = "BlackJackSlime(Clone)";
 
 	public static Session Start () {
 		return new Session (TextWriter.Null);
@@ -29,5 +34,27 @@ static class Play {
 
 	public static Vector2 At (string name) {
 		return Session.Find (name).transform.position;
+	}
+
+	public static float Bar (string slime) {
+		return Get<BasicSlime> (slime).staminaBar.transform.localScale.x;
+	}
+
+	/// <summary>
+	/// The score icon at that x: the left display's run from -8 rightward, the right's from 8 leftward.
+	/// </summary>
+	public static Image Icon (float x) {
+		return Engine.Objects.Single (go => go.name == "ScoreIcon(Clone)" && go.transform.position.x == x).GetComponent<Image> ();
+	}
+
+	public static string Message () {
+		return Get<Text> ("TimerText").text;
+	}
+
+	/// <summary>
+	/// The ball lands at that x and the pause after the point runs out.
+	/// </summary>
+	public static void Point (this Session game, float x) {
+		game.Do ($"place Ball {x} 0", "contact Ball Floor", "frames 180");
 	}
 }
