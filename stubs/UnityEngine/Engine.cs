@@ -28,6 +28,7 @@ namespace UnityEngine {
 			resources.Clear ();
 			scenes.Clear ();
 			Input.values.Clear ();
+			Input.NextFrame ();
 			sceneToLoad = -1;
 			quit = false;
 		}
