@@ -23,7 +23,7 @@ namespace UnityEngine {
 
 		public static T Instantiate<T> (T original) where T : Object {
 			var map = new Dictionary<Object, Object> ();
-			GameObject root = RootOf (original);
+			GameObject root = GameObjectOf (original);
 			foreach (GameObject go in Hierarchy (root)) {
 				map[go] = go.Copy ();
 				foreach (Component c in go.components) {
@@ -47,8 +47,8 @@ namespace UnityEngine {
 
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
 			T copy = Instantiate (original);
-			RootOf (copy).transform.position = position;
-			RootOf (copy).transform.rotation = rotation;
+			GameObjectOf (copy).transform.position = position;
+			GameObjectOf (copy).transform.rotation = rotation;
 			return copy;
 		}
 
@@ -57,7 +57,7 @@ namespace UnityEngine {
 		}
 
 		public static void DontDestroyOnLoad (Object target) {
-			RootOf (target).keepOnLoad = true;
+			GameObjectOf (target).keepOnLoad = true;
 		}
 
 		public static T FindObjectOfType<T> () where T : Object {
@@ -73,7 +73,7 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		internal static GameObject RootOf (Object obj) {
+		internal static GameObject GameObjectOf (Object obj) {
 			return obj as GameObject ?? ((Component)obj).gameObject;
 		}
 
