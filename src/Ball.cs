@@ -92,10 +92,12 @@ public class Ball : MonoBehaviour {
 	}
 
 	public void TurnHyper() {
-		hyperBall = true;
 		// EndHyper divides by the same 1.25 to restore the cap, e.g. 8 becomes 10 and then 8
-		// again.
-		this.maxSpeed = new Vector2 (maxSpeed.x * 1.25f, maxSpeed.y * 1.25f);
+		// again, so a hit while already hyper only restarts the timer.
+		if (!hyperBall) {
+			this.maxSpeed = new Vector2 (maxSpeed.x * 1.25f, maxSpeed.y * 1.25f);
+		}
+		hyperBall = true;
 		this.hyperTimer = 30;
 		Debug.Log ("HYPER TIME");
 		var gradient = new Gradient();

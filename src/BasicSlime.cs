@@ -252,7 +252,9 @@ public class BasicSlime : MonoBehaviour {
 
 		float stallTimerScale = stallTimer / stallTimerLimit;
 		stallTimerBar.transform.localScale = new Vector3(stallTimerScale, 1, 1);
-		stallTimerBar.color = this.GetComponent<SpriteRenderer> ().color;
+		if (stallTimer > 0) {
+			stallTimerBar.color = this.GetComponent<SpriteRenderer> ().color;
+		}
 			
 	}
 

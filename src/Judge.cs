@@ -30,7 +30,7 @@ public class Judge : MonoBehaviour {
 	void Awake() {
 		// Timers here and in the slimes and ball count frames, so this frame-rate target sets
 		// their real length.
-		Application.targetFrameRate = 600;
+		Application.targetFrameRate = 60;
 	}
 
 	void Start () {

@@ -73,6 +73,8 @@ public class GameTests {
 		game.Do ("frames 1");
 		Assert.Equal (new Vector2 (10, 15), ball.maxSpeed);
 		Assert.Equal (Color.white, Get<TrailRenderer> ("Ball").colorGradient.colorKeys[0].color);
+		game.Do ($"contact Ball {Left}", "frames 10", $"contact Ball {Left}", "frames 30");
+		Assert.Equal (new Vector2 (10, 15), ball.maxSpeed);	// a hit while hyper raises the cap no further
 	}
 
 	[Fact]
@@ -89,6 +91,7 @@ public class GameTests {
 		Assert.Equal (new Vector2 (-6, -3), At (Left));
 		Assert.Equal (new Vector2 (6, 0), At ("Ball"));
 		Assert.True (Get<SpriteRenderer> ("Ball").enabled);
+		Assert.Equal (180, 3 * Application.targetFrameRate);	// the pause lasts three seconds
 
 		game.Point (0);
 		Assert.Equal ("Left slime scores!!!", Message ());
