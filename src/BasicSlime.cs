@@ -162,19 +162,19 @@ public class BasicSlime : MonoBehaviour {
 	}
 
 	private void handleSprinting() {
-		var horizontalAxis = 0;
+		var sprintAxis = 0;
 		var keyboardSprintButton = false;
 
 		if (isLeftSide) {
-			horizontalAxis = (int)Input.GetAxisRaw ("P1Ability");
+			sprintAxis = (int)Input.GetAxisRaw ("P1Ability");
 			keyboardSprintButton = Input.GetButton ("P1KBAbility");
 		} else {
-			horizontalAxis = (int)Input.GetAxisRaw ("P2Ability");
+			sprintAxis = (int)Input.GetAxisRaw ("P2Ability");
 			keyboardSprintButton = Input.GetButton ("P2KBAbility");
 		}
 
 		// Sprinting needs stamina above zero. Holding the button at zero stamina stops the trail.
-		if (horizontalAxis > 0 || keyboardSprintButton) {
+		if (sprintAxis > 0 || keyboardSprintButton) {
 			if (stamina > 0) {
 				sprinting = true;
 			} else {
