@@ -37,7 +37,7 @@ public class BasicSlime : MonoBehaviour {
 		judge = FindObjectOfType<Judge> ();
 		maxStamina = 100;
 		stamina = maxStamina;
-		stallTimerLimit = judge.stallTimerSeconds * 60;	//counted in frames, at 60 a second
+		stallTimerLimit = judge.stallTimerSeconds * Application.targetFrameRate;	//counted in frames
 		if (isLeftSide) {
 			positionLimits = new Vector2 (-8, 0);
 		} else {
