@@ -5,10 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The jobs that run on the game's scripts as first written: character select, the ball's speed
-/// cap, the eyes, the sky, and level navigation with quit.
+/// Character select, the ball's speed cap, the eyes, the sky, and level navigation with quit.
 /// </summary>
-public class BuildTests {
+public class SceneTests {
 
 	[Fact]
 	public void CursorMovesStopsAtTheEndsWaitsAndLocksInYellow () {

@@ -4,10 +4,10 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// The jobs that rest on the game's own joins: the match start, the slimes, stamina, hyper ball,
-/// scoring, stalling, winning and the special ability, and the rules under them.
+/// The match: its start, the slimes, stamina, hyper ball, scoring, stalling, winning and the special
+/// ability, and the rules under them.
 /// </summary>
-public class GameTests {
+public class MatchTests {
 
 	[Fact]
 	public void MatchStartSpawnsTheChosenSlimesOnTheirSides () {
