@@ -41,7 +41,7 @@ public class SceneTests {
 	[Fact]
 	public void PupilsSitATenthFromTheEyeTowardTheBall () {
 		Session game = Play.Court ();
-		foreach (string name in new[] { "BasicSlime(Clone)", "BlackJackSlime(Clone)" }) {
+		foreach (string name in new[] { Play.Left, Play.Right }) {
 			Transform eye = Play.Get<BasicSlime> (name).eye.transform;
 			Vector2 slime = Play.At (name);
 			game.Do ($"place Ball {slime.x} {slime.y + 5}", "frames 1");
